@@ -448,7 +448,7 @@ public class MainScript : MonoBehaviour {
 			shopPanel.SetActive(false);
 			shopError.SetActive(true);
 			Player.coins = PlayerPrefs.GetInt ("Coins", Player.coins);
-			errorText.text = "You need " + (num-Player.coins).ToString() + " more  coins.";
+			errorText.text = "You need " + (num-Player.coins).ToString() + " more coins.";
 		}
 		item_Number = 0;
 	}

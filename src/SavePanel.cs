@@ -22,7 +22,6 @@ public class SavePanel : MonoBehaviour {
 			se.AddListener (Save);
 			input.onEndEdit = se;
 			input.characterLimit = limit;
-			Application.LoadLevel (2);
 			StartCoroutine (disableMouse (1));
 		}
 	}
