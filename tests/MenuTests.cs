@@ -154,4 +154,17 @@ public class MenuTests : Run {
 		Assert.Contains ("[browser] https://play.google.com/store/apps/details?id=com.example.bike\n", printed.ToString ());
 		Assert.Contains ("[browser] https://play.google.com/store/search?q=com.example\n", printed.ToString ());
 	}
+
+	[Fact]
+	public void YesOnThePromptAfterANamedHighScoreOpensTheFeedDialogAndTheScores () {
+		Ride ();
+		CrashAndFile (20);
+		Play ("type Bob");
+		Assert.True (Shown ("facebookPanel"));
+		Play ("tap Yes");
+		Assert.Contains ("[browser] http://www.facebook.com/dialog/feed?app_id=YOUR_FACEBOOK_APP_ID&link=https%3a%2f%2fplay.google.com&name=Bike+Race&caption=I+scored+20+Try+and+beat+my+score.&description=", printed.ToString ());
+		Assert.False (Shown ("facebookPanel"));
+		Assert.True (Shown ("scoreImage") && Shown ("name1"));
+		Assert.Equal ("Bob", Text ("name1"));
+	}
 }

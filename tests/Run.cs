@@ -74,6 +74,15 @@ public abstract class Run : IDisposable {
 		Start ("tap Play", "tap Normal", "tap CancelInstructions", "tap " + background, "tap Bike1", "wait 0.2");
 	}
 
+	/// <summary>
+	/// In the game: the bike runs into the first car, and game over files the score.
+	/// </summary>
+	protected void CrashAndFile (int score) {
+		Play ("wait 2.2", "hit enemy");
+		MoveRoad.score = score;
+		Play ("tap GameOver", "wait 1.1");
+	}
+
 	protected static bool Shown (string name) {
 		return GameObject.Find (name) != null;
 	}
