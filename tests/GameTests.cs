@@ -134,9 +134,7 @@ public class GameTests : Run {
 
 	[Fact]
 	public void CrashStopsEverythingAndEverySecondCrashShowsTheInterstitial () {
-		for (int row = 1; row <= 5; row++) {
-			PlayerPrefs.SetInt ("HighScore" + row, 1000);
-		}
+		SaveHighScores (1000, 1000, 1000, 1000, 1000);
 		Ride ();
 		Play ("wait 2.2", "hit enemy");
 		Assert.Equal (new float[] { 0, 0, 0 }, new[] { MoveRoad.speed, MoveDown.speed, MoveDown2.speed });
@@ -152,33 +150,26 @@ public class GameTests : Run {
 
 	[Fact]
 	public void GameOverFilesANewHighScoreAboveATieAndLeadsToTheNameEntry () {
-		int[] table = { 50, 40, 30, 20, 10 };
-		for (int row = 1; row <= 5; row++) {
-			PlayerPrefs.SetInt ("HighScore" + row, table [row - 1]);
-		}
+		SaveHighScores (50, 40, 30, 20, 10);
 		Ride ();
 		CrashAndFile (30);
-		Assert.Equal (new[] { 50, 40, 30, 30, 20 }, Enumerable.Range (1, 5).Select (row => PlayerPrefs.GetInt ("HighScore" + row, 0)));
+		Assert.Equal (new[] { 50, 40, 30, 30, 20 }, HighScores ());
 		Assert.Equal (2, HighScoreScript.index);
 		Assert.Equal (2, Application.loadedLevel);
 	}
 
 	[Fact]
 	public void GameOverWithAScoreEqualToTheFifthStoresNothingAndLeadsToTheMenu () {
-		int[] table = { 50, 40, 30, 20, 10 };
-		for (int row = 1; row <= 5; row++) {
-			PlayerPrefs.SetInt ("HighScore" + row, table [row - 1]);
-		}
+		SaveHighScores (50, 40, 30, 20, 10);
 		Ride ();
 		CrashAndFile (10);
-		Assert.Equal (table, Enumerable.Range (1, 5).Select (row => PlayerPrefs.GetInt ("HighScore" + row, 0)));
+		Assert.Equal (new[] { 50, 40, 30, 20, 10 }, HighScores ());
 		Assert.Equal (0, Application.loadedLevel);
 	}
 
 	[Fact]
 	public void NameEntryTakesOneToTenCharactersForTheRowOfTheNewScore () {
-		PlayerPrefs.SetInt ("HighScore1", 50);
-		PlayerPrefs.SetInt ("HighScore2", 40);
+		SaveHighScores (50, 40);
 		Ride ();
 		CrashAndFile (45);
 		Assert.True (Shown ("namePanel2"));

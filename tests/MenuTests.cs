@@ -11,8 +11,7 @@ public class MenuTests : Run {
 	[Fact]
 	public void StartUpShowsSavedValuesAndPlacesTheBannerOnce () {
 		PlayerPrefs.SetInt ("Coins", 25);
-		PlayerPrefs.SetInt ("HighScore1", 90);
-		PlayerPrefs.SetInt ("HighScore5", 10);
+		SaveHighScores (90, 0, 0, 0, 10);
 		PlayerPrefs.SetString ("Name1", "Ann");
 		PlayerPrefs.SetString ("Name5", "Eve");
 		PlayerPrefs.SetInt ("bg2", 1);
@@ -104,8 +103,7 @@ public class MenuTests : Run {
 
 	[Fact]
 	public void HighScoresShowFiveScoresNamesAboveZeroAndShare () {
-		PlayerPrefs.SetInt ("HighScore1", 50);
-		PlayerPrefs.SetInt ("HighScore2", 40);
+		SaveHighScores (50, 40);
 		Start ("tap HighScore");
 		Assert.True (Enumerable.Range (1, 5).All (row => Shown ("score" + row)));
 		Assert.Equal ("40", Text ("score2"));
@@ -141,7 +139,7 @@ public class MenuTests : Run {
 
 	[Fact]
 	public void ShareTakesAScreenshotAndSendsTheBestScore () {
-		PlayerPrefs.SetInt ("HighScore1", 70);
+		SaveHighScores (70);
 		Start ("tap HighScore", "tap Share");
 		Assert.Contains ("[renderer] screenshot ScreenShot.png", printed.ToString ());
 		Assert.Contains ("putExtra(android.content.Intent.EXTRA_TEXT, I scored 70 Try and beat my score", printed.ToString ());

@@ -83,6 +83,16 @@ public abstract class Run : IDisposable {
 		Play ("tap GameOver", "wait 1.1");
 	}
 
+	protected static void SaveHighScores (params int[] scores) {
+		for (int row = 1; row <= scores.Length; row++) {
+			PlayerPrefs.SetInt ("HighScore" + row, scores [row - 1]);
+		}
+	}
+
+	protected static int[] HighScores () {
+		return Enumerable.Range (1, 5).Select (row => PlayerPrefs.GetInt ("HighScore" + row, 0)).ToArray ();
+	}
+
 	protected static bool Shown (string name) {
 		return GameObject.Find (name) != null;
 	}
