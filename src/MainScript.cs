@@ -423,7 +423,6 @@ public class MainScript : MonoBehaviour {
 					PlayerPrefs.Save ();
 					OpenLock(lockBg4, bg4Image);
 				}
-				back.SetActive (true);
 			} else {
 				if (item_Number == 2) {
 					bike2Lock = 1;
@@ -444,6 +443,7 @@ public class MainScript : MonoBehaviour {
 					OpenLock(lockBike4, bike4Image);
 				}
 			}
+			back.SetActive (true);
 		} else {
 			shopPanel.SetActive(false);
 			shopError.SetActive(true);
@@ -593,7 +593,7 @@ public class MainScript : MonoBehaviour {
 
 	/// <summary>
 	/// Android only; any Java interop failure is swallowed by the empty catch. The second setType
-	/// call replaces "text/plain" with "image/jpeg".
+	/// call replaces "text/plain" with "image/png".
 	/// </summary>
 	public void Share() {
 		MoveRoad.highScore1 = PlayerPrefs.GetInt ("HighScore1", MoveRoad.highScore1);
@@ -614,7 +614,7 @@ public class MainScript : MonoBehaviour {
 			intentObject.Call<AndroidJavaObject>("setType", "text/plain");
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), string.Empty + subject + "\n" + linkUrl);
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), "SUBJECT");
-			intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+			intentObject.Call<AndroidJavaObject>("setType", "image/png");
 
 			AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 			AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject> ("currentActivity");

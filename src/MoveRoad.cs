@@ -68,7 +68,7 @@ public class MoveRoad : MonoBehaviour {
 		SnowFall.speed = 7;
 		score = 0;
 		// Every 30 seconds the pace rises by one step until a brake to zero cancels this and
-		// ChangeSpeed restarts it.
+		// ChangeSpeed or the FirstSpeed ramp restarts it.
 		InvokeRepeating ("ChangeSpeed", 30, 30);
 
 		tag = "enemy";
@@ -352,6 +352,9 @@ public class MoveRoad : MonoBehaviour {
 	private void FirstSpeed() {
 		if (!notSetBack) {
 			if (speed < tempSpeed1) {
+				if (speed == 0) {
+					InvokeRepeating ("ChangeSpeed", 30, 30);
+				}
 				speed += 1;
 				MoveCoin.speed = speed;
 				MoveDown.speed += 1;

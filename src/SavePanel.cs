@@ -67,10 +67,12 @@ public class SavePanel : MonoBehaviour {
 		// Saving under "Play2" pushes the old first to fourth places down one slot and puts the
 		// new score first without comparing.
 		if (saveId == "Play2") {
+			MoveRoad.highScore5 = MoveRoad.highScore4;
 			MoveRoad.highScore4 = MoveRoad.highScore3;
 			MoveRoad.highScore3 = MoveRoad.highScore2;
 			MoveRoad.highScore2 = MoveRoad.highScore1;
 			MoveRoad.highScore1 = MoveRoad.score;
+			PlayerPrefs.SetInt("HighScore5", MoveRoad.highScore5);
 			PlayerPrefs.SetInt("HighScore4", MoveRoad.highScore4);
 			PlayerPrefs.SetInt("HighScore3", MoveRoad.highScore3);
 			PlayerPrefs.SetInt("HighScore2", MoveRoad.highScore2);

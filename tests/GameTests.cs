@@ -130,6 +130,8 @@ public class GameTests : Run {
 		Play ("wait 2");
 		Assert.Equal (5, MoveRoad.speed);
 		Assert.True (Player.isMove);
+		Play ("wait 29");
+		Assert.Equal (6, MoveRoad.speed);
 	}
 
 	[Fact]

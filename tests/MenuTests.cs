@@ -84,7 +84,7 @@ public class MenuTests : Run {
 		Assert.Equal (50, PlayerPrefs.GetInt ("Coins", 0));
 		Assert.Equal (1, PlayerPrefs.GetInt ("bike2", 0));
 		Assert.False (Shown ("lockBike2"));
-		Assert.True (Shown ("lockBike3"));
+		Assert.True (Shown ("lockBike3") && Shown ("back"));
 	}
 
 	[Fact]
