@@ -5,8 +5,8 @@ public class MoveDown : MonoBehaviour {
 	public static float speed;
 
 	void Start() {
-		// Takes its tag from MoveRoad.tag at spawn, which decides the scoring direction below.
-		gameObject.tag = MoveRoad.tag;
+		// Takes its tag from MoveRoad.carTag at spawn, which decides the scoring direction below.
+		gameObject.tag = MoveRoad.carTag;
 	}
 
 	void Update () {

@@ -22,26 +22,26 @@ public class MoveRoad : MonoBehaviour {
 	public static int highScore4;
 	public static int highScore5;
 	private SpawnScript spawnScript;
-	public static string tag;
+	public static string carTag;
 	public string[] saveId;
 
-	private bool isReset;
-	private float tempSpeed1;
-	private float tempSpeed2;
-	private float tempSpeed3;
-	private float tempSpeed4;
-	private float tempSpeed5;
-	private float tempAnimWait;
+	private bool canSavePace;
+	private float savedSpeed;
+	private float savedCoinSpeed;
+	private float savedCarSpeed;
+	private float savedCar2Speed;
+	private float savedSnowSpeed;
+	private float savedAnimWait;
 	private SpawnScript2 spawnScript2;
 	private bool isIncrease;
 	private bool isDecrease;
 	private int totalIncrease;
-	private float[] tempSpawn1;
-	private float[] tempSpawn2;
+	private float[] savedSpawnWaits1;
+	private float[] savedSpawnWaits2;
 	public AudioSource audio1;
 	public AudioSource audio2;
 	public static bool notSetBack;
-	private static int previousSpeed;
+	private static int lastButton;
 
 	void Start () {
 		highScore1 = PlayerPrefs.GetInt ("HighScore1", highScore1);
@@ -71,15 +71,15 @@ public class MoveRoad : MonoBehaviour {
 		// ChangeSpeed or the FirstSpeed ramp restarts it.
 		InvokeRepeating ("ChangeSpeed", 30, 30);
 
-		tag = "enemy";
+		carTag = "enemy";
 
-		tempSpeed1 = tempSpeed2 = tempSpeed3 = tempSpeed4 = tempSpeed5 = tempAnimWait = 0;
-		isReset = true;
+		savedSpeed = savedCoinSpeed = savedCarSpeed = savedCar2Speed = savedSnowSpeed = savedAnimWait = 0;
+		canSavePace = true;
 		isIncrease = false;
 		isDecrease = false;
 		totalIncrease = 0;
 		notSetBack = false;
-		previousSpeed = 0;
+		lastButton = 0;
 	}
 
 	void Update () {
@@ -197,30 +197,30 @@ public class MoveRoad : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Boost button: remembers the pace once through Reset, then ramps up via IncreaseSpeed;
-	/// previousSpeed 1 tells SetBack to ramp back down.
+	/// Boost button: remembers the pace once through SavePace, then ramps up via IncreaseSpeed;
+	/// lastButton 1 tells SetBack to ramp back down.
 	/// </summary>
 	public void ChangeSpeed1() {
 		if (!notSetBack) {
 			audio1.Play();
 			audio1.loop = true;
-			Reset ();
+			SavePace ();
 			isIncrease = true;
-			previousSpeed = 1;
+			lastButton = 1;
 		}
 	}
 
 	/// <summary>
-	/// Brake button: same snapshot, then ramps down to zero; previousSpeed 2 tells SetBack to ramp
+	/// Brake button: same snapshot, then ramps down to zero; lastButton 2 tells SetBack to ramp
 	/// back up.
 	/// </summary>
 	public void Breake1() {
 		if (!notSetBack) {
 			audio2.Play();
 			audio2.loop = true;
-			Reset ();
+			SavePace ();
 			isDecrease = true;
-			previousSpeed = 2;
+			lastButton = 2;
 		}
 	}
 
@@ -248,7 +248,7 @@ public class MoveRoad : MonoBehaviour {
 			// Oncoming traffic moves at MoveDown.speed; when it comes back from -1 to 1, its spawn
 			// points return to the top (y 6) and its tag to "enemy".
 			if (MoveDown.speed == 1) {
-				tag = "enemy";
+				carTag = "enemy";
 				spawnScript = GameObject.Find ("Spawn1").GetComponent<SpawnScript> ();
 				for (int i = 0; i < spawnScript.positions.Length; i++) {
 					spawnScript.positions [i] = new Vector3 (spawnScript.positions [i].x, 6, 0);
@@ -271,7 +271,7 @@ public class MoveRoad : MonoBehaviour {
 				// When the road is slower than oncoming traffic, MoveDown.speed turns negative, so
 				// those cars appear from below (y -6) and take the "enemy1" tag.
 				if (MoveDown.speed == -1) {
-					tag = "enemy1";
+					carTag = "enemy1";
 					spawnScript = GameObject.Find ("Spawn1").GetComponent<SpawnScript> ();
 					for (int i = 0; i < spawnScript.positions.Length; i++) {
 						spawnScript.positions [i] = new Vector3 (spawnScript.positions [i].x, -6, 0);
@@ -291,7 +291,7 @@ public class MoveRoad : MonoBehaviour {
 
 	/// <summary>
 	/// Releasing boost or brake: stops the ramps, restores the spawn waits and animation delay from
-	/// the Reset snapshot, and ramps the pace back to the snapshot.
+	/// the SavePace snapshot, and ramps the pace back to the snapshot.
 	/// </summary>
 	public void SetBack() {
 		if (!notSetBack) {
@@ -302,28 +302,28 @@ public class MoveRoad : MonoBehaviour {
 			CancelInvoke ("DecreaseSpeed");
 			CancelInvoke ("BoostUp");
 			spawnScript = GameObject.Find ("Spawn1").GetComponent<SpawnScript> ();
-			for (int i = 0; i < tempSpawn1.Length; i++) {
-				spawnScript.spawnWaits [i] = tempSpawn1 [i];
+			for (int i = 0; i < savedSpawnWaits1.Length; i++) {
+				spawnScript.spawnWaits [i] = savedSpawnWaits1 [i];
 			}
 			// Brake may have sent spawns to the bottom; they are put back on top before the pace
 			// returns.
 			if (spawnScript.positions [0].y == -6) {
-				tag = "enemy";
+				carTag = "enemy";
 				spawnScript = GameObject.Find ("Spawn1").GetComponent<SpawnScript> ();
 				for (int i = 0; i < spawnScript.positions.Length; i++) {
 					spawnScript.positions [i] = new Vector3 (spawnScript.positions [i].x, 6, 0);
 				}
 			}
 			spawnScript2 = GameObject.Find ("Spawn2").GetComponent<SpawnScript2> ();
-			for (int i = 0; i < tempSpawn2.Length; i++) {
-				spawnScript2.spawnWaits [i] = tempSpawn2 [i];
+			for (int i = 0; i < savedSpawnWaits2.Length; i++) {
+				spawnScript2.spawnWaits [i] = savedSpawnWaits2 [i];
 			}
-			if (previousSpeed == 1) {
+			if (lastButton == 1) {
 				InvokeRepeating ("InitialSpeed", 0.3f, 0.3f);
-			} else if (previousSpeed == 2) {
+			} else if (lastButton == 2) {
 				InvokeRepeating ("FirstSpeed", 0.3f, 0.3f);
 			}
-			Player.animWait = tempAnimWait;
+			Player.animWait = savedAnimWait;
 			totalIncrease = 0;
 			Player.isMove = true;
 		}
@@ -332,17 +332,17 @@ public class MoveRoad : MonoBehaviour {
 	private void InitialSpeed() {
 		if (!notSetBack) {
 			// Stops one step above the snapshot, e.g. snapshot 7 ramps down from 15 to 8.
-			if (speed > tempSpeed1 + 1) {
+			if (speed > savedSpeed + 1) {
 				speed -= 1;
 				MoveCoin.speed = speed;
 				MoveDown.speed -= 1;
 				MoveDown2.speed -= 1;
 				SnowFall.speed -= 1;
-			} else if (speed <= tempSpeed1 + 1) {
+			} else if (speed <= savedSpeed + 1) {
 				spawn1 = true;
 				spawn2 = true;
 				CancelInvoke ("InitialSpeed");
-				isReset = true;
+				canSavePace = true;
 			}
 		} else {
 			CancelInvoke ("InitialSpeed");
@@ -351,7 +351,7 @@ public class MoveRoad : MonoBehaviour {
 
 	private void FirstSpeed() {
 		if (!notSetBack) {
-			if (speed < tempSpeed1) {
+			if (speed < savedSpeed) {
 				if (speed == 0) {
 					InvokeRepeating ("ChangeSpeed", 30, 30);
 				}
@@ -359,45 +359,45 @@ public class MoveRoad : MonoBehaviour {
 				MoveCoin.speed = speed;
 				MoveDown.speed += 1;
 				if (MoveDown.speed == 1) {
-					tag = "enemy";
+					carTag = "enemy";
 					spawnScript = GameObject.Find ("Spawn1").GetComponent<SpawnScript> ();
 					for (int i = 0; i < spawnScript.positions.Length; i++) {
 						spawnScript.positions [i] = new Vector3 (spawnScript.positions [i].x, 6, 0);
 					}
 				}
-			} else if (speed >= tempSpeed1) {
+			} else if (speed >= savedSpeed) {
 				CancelInvoke ("FirstSpeed");
-				isReset = true;
+				canSavePace = true;
 			}
 		} else {
 			CancelInvoke ("FirstSpeed");
-			isReset = true;
+			canSavePace = true;
 		}
 	}
 
 	/// <summary>
-	/// Snapshot is taken only while isReset is true, so a second press during a ramp keeps the
-	/// first pace; the InitialSpeed or FirstSpeed ramp sets isReset again when done.
+	/// Snapshot is taken only while canSavePace is true, so a second press during a ramp keeps the
+	/// first pace; the InitialSpeed or FirstSpeed ramp sets canSavePace again when done.
 	/// </summary>
-	private void Reset() {
-		if (isReset) {
-			isReset = false;
-			tempSpeed1 = speed;
-			tempSpeed2 = MoveCoin.speed;
-			tempSpeed3 = MoveDown.speed;
-			tempSpeed4 = MoveDown2.speed;
-			tempSpeed5 = SnowFall.speed;
+	private void SavePace() {
+		if (canSavePace) {
+			canSavePace = false;
+			savedSpeed = speed;
+			savedCoinSpeed = MoveCoin.speed;
+			savedCarSpeed = MoveDown.speed;
+			savedCar2Speed = MoveDown2.speed;
+			savedSnowSpeed = SnowFall.speed;
 			spawnScript = GameObject.Find ("Spawn1").GetComponent<SpawnScript> ();
-			tempSpawn1 = new float[spawnScript.spawnWaits.Length];
-			for (int i = 0; i < tempSpawn1.Length; i++) {
-				tempSpawn1 [i] = spawnScript.spawnWaits [i];
+			savedSpawnWaits1 = new float[spawnScript.spawnWaits.Length];
+			for (int i = 0; i < savedSpawnWaits1.Length; i++) {
+				savedSpawnWaits1 [i] = spawnScript.spawnWaits [i];
 			}
 			spawnScript2 = GameObject.Find ("Spawn2").GetComponent<SpawnScript2> ();
-			tempSpawn2 = new float[spawnScript2.spawnWaits.Length];
-			for (int i = 0; i < tempSpawn2.Length; i++) {
-				tempSpawn2 [i] = spawnScript2.spawnWaits [i];
+			savedSpawnWaits2 = new float[spawnScript2.spawnWaits.Length];
+			for (int i = 0; i < savedSpawnWaits2.Length; i++) {
+				savedSpawnWaits2 [i] = spawnScript2.spawnWaits [i];
 			}
-			tempAnimWait = Player.animWait;
+			savedAnimWait = Player.animWait;
 		}
 	}
 

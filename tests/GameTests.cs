@@ -113,7 +113,7 @@ public class GameTests : Run {
 		Ride ();
 		Play ("tap Breake1", "wait 2.5");
 		Assert.Equal (0, MoveRoad.speed);
-		Assert.Equal ("enemy1", MoveRoad.tag);
+		Assert.Equal ("enemy1", MoveRoad.carTag);
 		Assert.All (Script<SpawnScript> ("Spawn1").positions, position => Assert.Equal (-6, position.y));
 		GameObject car = Engine.objects.First (o => o.GetComponent<MoveDown> () != null);
 		Assert.Equal ("enemy1", car.tag);
@@ -125,7 +125,7 @@ public class GameTests : Run {
 		Play ("wait 24");
 		Assert.Equal (0, MoveRoad.speed);
 		Play ("tap SetBack");
-		Assert.Equal ("enemy", MoveRoad.tag);
+		Assert.Equal ("enemy", MoveRoad.carTag);
 		Assert.All (Script<SpawnScript> ("Spawn1").positions, position => Assert.Equal (6, position.y));
 		Play ("wait 2");
 		Assert.Equal (5, MoveRoad.speed);
