@@ -17,10 +17,10 @@ public class SavePanel : MonoBehaviour {
 
 	void Start() {
 		if (Player.isInput) {
-			InputField input = gameObject.GetComponent ("InputField") as InputField;
-			var se = new InputField.SubmitEvent ();
-			se.AddListener (Save);
-			input.onEndEdit = se;
+			InputField input = GetComponent<InputField> ();
+			var submitEvent = new InputField.SubmitEvent ();
+			submitEvent.AddListener (Save);
+			input.onEndEdit = submitEvent;
 			input.characterLimit = limit;
 			StartCoroutine (disableMouse (1));
 		}
@@ -43,13 +43,12 @@ public class SavePanel : MonoBehaviour {
 		}
 	}
 
-	void save(string save)
+	void save(string playerName)
 	{
 		
 		// Stores the name under this panel's saveId, then reloads stored scores and inserts
 		// MoveRoad.score into the top five.
-		string key = saveId;
-				PlayerPrefs.SetString (key, save);
+				PlayerPrefs.SetString (saveId, playerName);
 				PlayerPrefs.Save ();
 				HighScoreScript.isHigh = true;
 				Application.LoadLevel (0);
@@ -60,10 +59,8 @@ public class SavePanel : MonoBehaviour {
 		MoveRoad.highScore4 = PlayerPrefs.GetInt ("HighScore4", MoveRoad.highScore4);
 		MoveRoad.highScore5 = PlayerPrefs.GetInt ("HighScore5", MoveRoad.highScore5);
 				
-		if (saveId == key) {
-			MoveRoad.highScore5 = MoveRoad.score;
-			PlayerPrefs.SetInt ("HighScore5", MoveRoad.highScore5);
-				}
+		MoveRoad.highScore5 = MoveRoad.score;
+		PlayerPrefs.SetInt ("HighScore5", MoveRoad.highScore5);
 		// Saving under "Play2" pushes the old first to fourth places down one slot and puts the
 		// new score first without comparing.
 		if (saveId == "Play2") {
@@ -115,7 +112,7 @@ public class SavePanel : MonoBehaviour {
 							PlayerPrefs.SetInt ("HighScore4", MoveRoad.highScore4);
 					}
 		}
-						saveBox.text = save;
+						saveBox.text = playerName;
 						editMode = false;
 				}
 

@@ -72,11 +72,6 @@ namespace UnityEngine
 			return components.Find (c => c is T) as T;
 		}
 
-		public Component GetComponent (string type)
-		{
-			return components.Find (c => c.GetType ().Name == type);
-		}
-
 		/// <summary>
 		/// Calls the method on every MonoBehaviour of the object, private ones too, with value as
 		/// its argument when it takes one; the host side taps buttons and delivers collisions so.
