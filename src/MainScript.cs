@@ -349,15 +349,15 @@ public class MainScript : MonoBehaviour {
 		Application.LoadLevel (1);
 	}
 
-	public void LockBg2(int num) {
-		item_Number = num;
+	public void LockBg2(int slot) {
+		item_Number = slot;
 		shopPanel.SetActive (true);
 		back.SetActive (false);
 		Player.coins = PlayerPrefs.GetInt ("Coins", Player.coins);
 		coinsText.text = Player.coins.ToString();
 	}
-	public void LockBike2(int num) {
-		item_Number = num;
+	public void LockBike2(int slot) {
+		item_Number = slot;
 		shopPanel.SetActive (true);
 		back.SetActive (false);
 		Player.coins = PlayerPrefs.GetInt ("Coins", Player.coins);
@@ -398,10 +398,10 @@ public class MainScript : MonoBehaviour {
 	/// Deducts and saves coins before the unlock flag is written. When funds are short, the message
 	/// gives the difference, e.g. price 60 with 45 coins reads "You need 15 more coins.".
 	/// </summary>
-	void Shop(int num) {
+	void Shop(int price) {
 		Player.coins = PlayerPrefs.GetInt ("Coins", Player.coins);
-		if (Player.coins >= num) {
-			Player.coins -= num;
+		if (Player.coins >= price) {
+			Player.coins -= price;
 			PlayerPrefs.SetInt ("Coins", Player.coins);
 			PlayerPrefs.Save ();
 			if (background == 0) {
@@ -448,14 +448,14 @@ public class MainScript : MonoBehaviour {
 			shopPanel.SetActive(false);
 			shopError.SetActive(true);
 			Player.coins = PlayerPrefs.GetInt ("Coins", Player.coins);
-			errorText.text = "You need " + (num-Player.coins).ToString() + " more coins.";
+			errorText.text = "You need " + (price-Player.coins).ToString() + " more coins.";
 		}
 		item_Number = 0;
 	}
 
-	void OpenLock(GameObject loc, GameObject item) {
-		loc.SetActive (false);
-		item.SetActive (false);
+	void OpenLock(GameObject lockButton, GameObject lockImage) {
+		lockButton.SetActive (false);
+		lockImage.SetActive (false);
 	}
 
 	public void Cancel() {
@@ -598,7 +598,7 @@ public class MainScript : MonoBehaviour {
 	public void Share() {
 		MoveRoad.highScore1 = PlayerPrefs.GetInt ("HighScore1", MoveRoad.highScore1);
 		string subject = "I scored "+MoveRoad.highScore1.ToString()+" Try and beat my score https://play.google.com/store/apps/details?id=com.example.bike";
-		string feedback = Application.persistentDataPath + "/ScreenShot.png";
+		string screenshotPath = Application.persistentDataPath + "/ScreenShot.png";
 		ScreenCapture.CaptureScreenshot("ScreenShot.png");
 		
 		try 
@@ -609,10 +609,10 @@ public class MainScript : MonoBehaviour {
 			intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
 			
 			AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
-			AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse", "file://"+feedback);
+			AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse", "file://"+screenshotPath);
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
 			intentObject.Call<AndroidJavaObject>("setType", "text/plain");
-			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), string.Empty + subject + "\n" + linkUrl);
+			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), subject + "\n" + linkUrl);
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), "SUBJECT");
 			intentObject.Call<AndroidJavaObject>("setType", "image/png");
 
@@ -635,7 +635,6 @@ public class MainScript : MonoBehaviour {
 	/// </summary>
 	public void Yes() {
 		No ();
-		String capturePath = Application.persistentDataPath + "/ScreenShot.png";
 		ScreenCapture.CaptureScreenshot("ScreenShot.png");
 		String link = "https://play.google.com";
 		String name = "Bike Race";
