@@ -154,12 +154,11 @@ public class Player : MonoBehaviour {
 			isMove = false;
 			spawn1 = false;
 			spawn2 = false;
-			float value = 0;
-			SnowFall.speed = value;
-			MoveDown2.speed = value;
-			MoveDown.speed = value;
-			MoveCoin.speed = value;
-			MoveRoad.speed = value;
+			SnowFall.speed = 0;
+			MoveDown2.speed = 0;
+			MoveDown.speed = 0;
+			MoveCoin.speed = 0;
+			MoveRoad.speed = 0;
 			isInput = false;
 			// Stops any boost or brake handlers and ramps after the crash.
 			MoveRoad.notSetBack = true;
